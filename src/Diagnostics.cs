@@ -98,7 +98,7 @@ namespace TorreMex
 			this.Text = this.Text + strVersion;
 			
 			// The name is passed as a char array, not a string.
-			UCPInterface.SetAppName("Remote".ToCharArray());
+			UCPInterface.SetAppName("Remote\0".ToCharArray());
 
 			InitPrinterCombo();
 		}
@@ -245,15 +245,15 @@ namespace TorreMex
 			// A lookup fires only once the text has a dot at position 1 or later followed by
 			// exactly three characters. For example, "a.dxf" has the dot at 1 and length 5, so it
 			// fires. The lookup is skipped when the text equals the current job name, so a name
-			// written back by the timer does not trigger a search.
+			// written back by the timer does not trigger a search, and when it is a failed
+			// lookup's message.
 			if (index > 0)
 			{
-				if ((index+4) == s.Length && s != ucpInterface.JobName.ToString())
+				if ((index+4) == s.Length && s != ucpInterface.JobName.ToString() && !s.StartsWith("unable to find "))
 				{
 					FindJobName.Enabled = false;
-					// On failure the box text is replaced, which raises this handler again. The
-					// new text holds no lookup, because its first dot is still followed by exactly
-					// three characters only if the name was already complete.
+					// On failure the box text is replaced, which raises this handler again; the
+					// message starts no new lookup.
 					if (!ucpInterface.FindJobName(s.ToString())) FindJobText.Text = "unable to find " + s.ToString();
 				}
 			}
@@ -307,6 +307,7 @@ namespace TorreMex
 			// The path is stored in DxfJob before the import so the timer can echo it back into
 			// ImportText and clear it.
 			ucpInterface.DxfJob = this.ImportText.Text.ToString();
+			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
 			if (!ucpInterface.ImportDXF(ImportText.Text.ToString(), nDxfParameters)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
 
 			ImportDXFButton.Enabled = true;
@@ -382,6 +383,7 @@ namespace TorreMex
 			}
 			InsertDXFButton.Enabled = false;
 			ucpInterface.DxfJob = this.ImportText.Text.ToString();
+			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
 			if (!ucpInterface.InsertDXF(ImportText.Text.ToString(), nDxfParameters, n)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
 			InsertDXFButton.Enabled = true;
 		}
@@ -625,6 +627,7 @@ namespace TorreMex
 			this.FindJobText.Name = "FindJobText";
 			this.FindJobText.Size = new System.Drawing.Size(262, 20);
 			this.FindJobText.TabIndex = 46;
+			this.FindJobText.TextChanged += new System.EventHandler(this.FindJobText_TextChanged);
 			// 
 			// label3
 			// 

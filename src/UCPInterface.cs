@@ -185,7 +185,7 @@ namespace TorreMex
         {
             char[] reply = new char[maxReplySize];
 
-            if (SendTextCommand(cmd.ToCharArray(), reply, maxReplySize))
+            if (SendTextCommand((cmd + "\0").ToCharArray(), reply, maxReplySize))
                 return new string(reply);
 
             return string.Empty;
@@ -230,7 +230,7 @@ namespace TorreMex
             SetRemoteEvents();
 
             string printer = "Remote";
-            char[] chars = printer.ToCharArray();
+            char[] chars = (printer + "\0").ToCharArray();
             SetAppName(chars);  // For job history
 
             // System.Timers.Timer raises Elapsed on thread-pool threads, so the cached fields are
@@ -587,8 +587,8 @@ namespace TorreMex
                 return false;
             }
             this.strDxf = dxfName;
-            char[] strJob = strDxf.ToCharArray();
-            char[] chPrinter = strPrinter.ToCharArray();
+            char[] strJob = (strDxf + "\0").ToCharArray();
+            char[] chPrinter = (strPrinter + "\0").ToCharArray();
             bool bJob = ImportDXF(strJob, chPrinter, (uint)nDxfParameters);
             if (bJob)
             {                
@@ -615,8 +615,8 @@ namespace TorreMex
                 return false;
             }
             this.strDxf = dxfName;
-            char[] strJob = strDxf.ToCharArray();
-            char[] chPrinter = strPrinter.ToCharArray();
+            char[] strJob = (strDxf + "\0").ToCharArray();
+            char[] chPrinter = (strPrinter + "\0").ToCharArray();
             bool bJob = InsertDXF(strJob, chPrinter, (uint)nDxfParameters, nIndex);
             if ( bJob )
             {
@@ -640,8 +640,8 @@ namespace TorreMex
                 return false;
 
             strPdf = pdfName;
-            char[] strJob = strPdf.ToCharArray();
-            char[] chPrinter = strPrinter.ToCharArray();
+            char[] strJob = (strPdf + "\0").ToCharArray();
+            char[] chPrinter = (strPrinter + "\0").ToCharArray();
             bool bJob = ImportPDF(strJob, chPrinter , (uint)nPdfParameters);
             if ( bJob )
             {
@@ -666,8 +666,8 @@ namespace TorreMex
                 return false;
 
             strPdf = pdfName;
-            char[] strJob = strPdf.ToCharArray();
-            char[] chPrinter = strPrinter.ToCharArray();
+            char[] strJob = (strPdf + "\0").ToCharArray();
+            char[] chPrinter = (strPrinter + "\0").ToCharArray();
             bool bJob = InsertPDF(strJob, chPrinter, (uint)nPdfParameters, nIndex);
             if ( bJob  )
             {
@@ -700,9 +700,8 @@ namespace TorreMex
         }
 
         /// <summary>
-        /// Allocates 521 bytes for up to 260 UTF-16 chars plus a terminator. PtrToStringAuto with a
-        /// length reads exactly 260 chars, so a shorter name keeps trailing NULs unless the native
-        /// side pads it. On failure the previous strName is kept.
+        /// Allocates 521 bytes for up to 260 UTF-16 chars plus a terminator. The name ends at its
+        /// terminator. On failure the previous strName is kept.
         /// </summary>
         public string GetJobName()
         {
@@ -712,7 +711,7 @@ namespace TorreMex
             bool bGot = GetJobName(ptr, nLength);
             if ( bGot )
             {
-                strName = Marshal.PtrToStringAuto(ptr, nLength);
+                strName = Marshal.PtrToStringUni(ptr);
             }
             Marshal.FreeHGlobal(ptr);
             return strName;
