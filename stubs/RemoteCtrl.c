@@ -26,7 +26,6 @@ enum { ST_IDLE = 0, ST_PAUSED = 1, ST_ENGRAVING = 5 };
 typedef struct {
     wch name[NAME_LEN];
     int id;
-    long size;
     unsigned engrave_ms;
     int estimated;
     char las[PATH_LEN], printer[NAME_LEN];
@@ -127,9 +126,10 @@ static void remove_job(int i)
 static void advance(void)
 {
     int i = index_of(running_id);
+    long long now = now_ms();
     if (state != ST_ENGRAVING) return;
-    run_ms += (unsigned)(now_ms() - run_since);
-    run_since = now_ms();
+    run_ms += (unsigned)(now - run_since);
+    run_since = now;
     if (i < 0 || run_ms >= jobs[i].engrave_ms) {
         if (i >= 0) run_ms = jobs[i].engrave_ms;
         state = ST_IDLE;
@@ -157,7 +157,6 @@ static int add_job(const wch *path, const wch *printer, int index)
         memset(&jobs[index], 0, sizeof(job_t));
         memcpy(jobs[index].name, path, n * sizeof(wch));
         jobs[index].id = next_id++;
-        jobs[index].size = size;
         jobs[index].engrave_ms = engrave_time(size);
         strcpy(jobs[index].printer, pr8);
         selected = index;
@@ -269,8 +268,7 @@ int EstimateJob(void)
     if (selected >= 0) {
         to_utf8(jobs[selected].name, wlen(jobs[selected].name, NAME_LEN), p8, sizeof p8);
         size = file_size(p8);
-        if (size >= 0) jobs[selected].size = size;
-        jobs[selected].engrave_ms = engrave_time(jobs[selected].size);
+        if (size >= 0) jobs[selected].engrave_ms = engrave_time(size);
         jobs[selected].estimated = r = 1;
     }
     leave();
