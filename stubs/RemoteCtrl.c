@@ -125,9 +125,11 @@ static void remove_job(int i)
 /* Brings the running job up to now: its run time, and its completion. */
 static void advance(void)
 {
-    int i = index_of(running_id);
-    long long now = now_ms();
+    int i;
+    long long now;
     if (state != ST_ENGRAVING) return;
+    i = index_of(running_id);
+    now = now_ms();
     run_ms += (unsigned)(now - run_since);
     run_since = now;
     if (i < 0 || run_ms >= jobs[i].engrave_ms) {

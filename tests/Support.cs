@@ -96,11 +96,6 @@ namespace TorreMex.Tests
             Ucp.PrinterName = "Office";
         }
 
-        protected bool WaitFor(Func<bool> condition, int ms = 5000)
-        {
-            return Support.Pump(condition, ms);
-        }
-
         public virtual void Dispose()
         {
             Ucp.DisableTimer();

@@ -25,12 +25,12 @@ namespace TorreMex.Tests
         {
             Assert.True(Ucp.ImportDXF(Support.MakeFile("run.dxf", 1000), 3));
             Assert.True(Ucp.Start());
-            Assert.True(WaitFor(() => Ucp.Busy && Ucp.EngraverState == "ENGRAVING"));
+            Assert.True(Support.Pump(() => Ucp.Busy && Ucp.EngraverState == "ENGRAVING"));
             Assert.True(Ucp.Pause());
-            Assert.True(WaitFor(() => Ucp.EngraverState == "PAUSED"));
+            Assert.True(Support.Pump(() => Ucp.EngraverState == "PAUSED"));
             Assert.True(Ucp.IsIdle());
             Assert.True(Ucp.Resume());
-            Assert.True(WaitFor(() => Ucp.Event == "JobCompleted" && Ucp.EngraverState == "IDLE" && Ucp.Ready));
+            Assert.True(Support.Pump(() => Ucp.Event == "JobCompleted" && Ucp.EngraverState == "IDLE" && Ucp.Ready));
             Assert.Equal("00:00:01", Ucp.JobTime);
             Assert.Equal(1, Ucp.TotalJobs);
         }
@@ -39,10 +39,10 @@ namespace TorreMex.Tests
         public void EstimateJobShowsTheEngravingTime()
         {
             Assert.True(Ucp.ImportDXF(Support.MakeFile("estimate.dxf", 6000), 3));
-            Assert.True(WaitFor(() => Ucp.TotalJobs == 1));
+            Assert.True(Support.Pump(() => Ucp.TotalJobs == 1));
             Assert.Equal("00:00:00", Ucp.EstimatedTime);
             Ucp.Estimate();
-            Assert.True(WaitFor(() => Ucp.EstimatedTime == "00:00:04"));
+            Assert.True(Support.Pump(() => Ucp.EstimatedTime == "00:00:04"));
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace TorreMex.Tests
             Assert.True(Ucp.OnCompleteDeleteJob(true));
             Assert.True(Ucp.ImportDXF(Support.MakeFile("once.dxf", 10), 3));
             Assert.True(Ucp.Start());
-            Assert.True(WaitFor(() => Ucp.Event == "JobCompleted" && Ucp.TotalJobs == 0));
+            Assert.True(Support.Pump(() => Ucp.Event == "JobCompleted" && Ucp.TotalJobs == 0));
         }
 
         [Fact]
@@ -136,7 +136,7 @@ namespace TorreMex.Tests
             Assert.False(Ucp.CopyLasFile(missing));
             Assert.False(Ucp.ApplyLasFile(missing));
 
-            Assert.True(WaitFor(() => Ucp.AbortCode == "MachineOK"));
+            Assert.True(Support.Pump(() => Ucp.AbortCode == "MachineOK"));
             Assert.False(Ucp.Start());               // nothing queued
             Assert.Equal("MachineOK", Ucp.LatestStatus);
             Assert.False(Ucp.Pause());
@@ -147,11 +147,11 @@ namespace TorreMex.Tests
         [Fact]
         public void LostPipeIsReconnected()
         {
-            Assert.True(WaitFor(() => Ucp.AbortCode == "MachineOK"));
+            Assert.True(Support.Pump(() => Ucp.AbortCode == "MachineOK"));
             Ucp.DisconnectPipe();
             Assert.False(Ucp.PipeConnected);
             Assert.Equal(0x13, UCPInterface.GetAbortCode());
-            Assert.True(WaitFor(() => Ucp.PipeConnected, 10000));
+            Assert.True(Support.Pump(() => Ucp.PipeConnected, 10000));
         }
     }
 }
