@@ -71,10 +71,11 @@ namespace TorreMex
 		private UCPInterface ucpInterface = null;
 
 		/// <summary>
-		/// The default of 3 matches SortCheck and CenterImageCheck both starting checked.
+		/// The DXF default of 3 matches SortCheck and CenterImageCheck both starting checked; the PDF
+		/// default of 1 matches SortCheck checked and StrokesAsVectorsCheck unchecked.
 		/// </summary>
 		int nDxfParameters = 3;
-		int nPdfParameters = 3;
+		int nPdfParameters = 1;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -350,9 +351,9 @@ namespace TorreMex
 		}
 
 		/// <summary>
-		/// Handler for CenterImageCheck. It rebuilds both flag sets from all three boxes. In the
-		/// PDF set sort is bit 0 (PDFIMPORT_SORT) and strokes-as-vectors is bit 1
-		/// (PDFIMPORT_STROKESASVECTORS). Sort plus strokes gives 3.
+		/// Handler for CenterImageCheck, SortCheck and StrokesAsVectorsCheck. It rebuilds both
+		/// flag sets from all three boxes. In the PDF set sort is bit 0 (PDFIMPORT_SORT) and
+		/// strokes-as-vectors is bit 1 (PDFIMPORT_STROKESASVECTORS). Sort plus strokes gives 3.
 		/// </summary>
 		private void checkBox2_CheckedChanged(object sender, EventArgs e)
 		{
@@ -367,8 +368,6 @@ namespace TorreMex
 			}
 			if (CenterImageCheck.Checked) nDxfParameters ++;
 
-			// StrokesAsVectorsCheck has no CheckedChanged handler, so its state reaches
-			// nPdfParameters only when CenterImageCheck changes.
 			if (StrokesAsVectorsCheck.Checked) nPdfParameters += 2;
 		}
 
@@ -884,6 +883,7 @@ namespace TorreMex
 			this.SortCheck.Text = "Sort Vectors";
 			this.SortCheck.UseVisualStyleBackColor = true;
 			this.SortCheck.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.SortCheck.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
 			// 
 			// InsertDXFButton
 			// 
@@ -957,6 +957,7 @@ namespace TorreMex
 			this.StrokesAsVectorsCheck.Text = "PDF All Strokes As Vectors";
 			this.StrokesAsVectorsCheck.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.StrokesAsVectorsCheck.UseVisualStyleBackColor = true;
+			this.StrokesAsVectorsCheck.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
 			// 
 			// ImportOptionsGroup
 			// 

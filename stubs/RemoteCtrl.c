@@ -28,6 +28,7 @@ typedef struct {
     int id;
     unsigned engrave_ms;
     int estimated;
+    unsigned options;
     char las[PATH_LEN], printer[NAME_LEN];
 } job_t;
 
@@ -142,7 +143,7 @@ static void advance(void)
 
 #define ENTER() pthread_mutex_lock(&lock); advance()
 
-static int add_job(const wch *path, const wch *printer, int index)
+static int add_job(const wch *path, const wch *printer, unsigned options, int index)
 {
     char p8[PATH_LEN], pr8[NAME_LEN];
     size_t n = wlen(path, NAME_LEN - 1);
@@ -161,8 +162,9 @@ static int add_job(const wch *path, const wch *printer, int index)
         jobs[index].id = next_id++;
         jobs[index].engrave_ms = engrave_time(size);
         strcpy(jobs[index].printer, pr8);
+        jobs[index].options = options;
         selected = index;
-        fprintf(stderr, "RemoteCtrl stand-in: job %s queued at %d for printer %s\n", p8, index, pr8);
+        fprintf(stderr, "RemoteCtrl stand-in: job %s queued at %d for printer %s with options %u\n", p8, index, pr8, options);
         emit(EV_FILE_IMPORTED);
         r = 1;
     }
@@ -170,10 +172,10 @@ static int add_job(const wch *path, const wch *printer, int index)
     return r;
 }
 
-int ImportDXF(const wch *path, const wch *printer, unsigned params) { return add_job(path, printer, -1); }
-int ImportPDF(const wch *path, const wch *printer, unsigned params) { return add_job(path, printer, -1); }
-int InsertDXF(const wch *path, const wch *printer, unsigned params, int index) { return add_job(path, printer, index); }
-int InsertPDF(const wch *path, const wch *printer, unsigned params, int index) { return add_job(path, printer, index); }
+int ImportDXF(const wch *path, const wch *printer, unsigned params) { return add_job(path, printer, params, -1); }
+int ImportPDF(const wch *path, const wch *printer, unsigned params) { return add_job(path, printer, params, -1); }
+int InsertDXF(const wch *path, const wch *printer, unsigned params, int index) { return add_job(path, printer, params, index); }
+int InsertPDF(const wch *path, const wch *printer, unsigned params, int index) { return add_job(path, printer, params, index); }
 
 int FindJobName(const wch *text, int length)
 {
@@ -412,14 +414,15 @@ int ApplyLAS(const wch *name, int length)
 /* Answers the text command "status" with key=value lines of the stand-in's state. */
 int SendTextCommand(const wch *cmd, wch *reply, int size)
 {
-    char text[PATH_LEN * 2], command[16];
+    char text[PATH_LEN * 2], command[16], options[12] = "";
     int i, n = 0, len;
     ENTER();
     to_utf8(cmd, wlen(cmd, sizeof command - 1), command, sizeof command);
     if (strcmp(command, "status") != 0 || size < 2) { leave(); return 0; }
-    len = snprintf(text, sizeof text, "state=%d\njobs=%d\nindex=%d\nbusy=%s\nucp=%s\nlas=%s\nprinter=%s\nname=",
+    if (selected >= 0) snprintf(options, sizeof options, "%u", jobs[selected].options);
+    len = snprintf(text, sizeof text, "state=%d\njobs=%d\nindex=%d\nbusy=%s\nucp=%s\nlas=%s\nprinter=%s\noptions=%s\nname=",
                    state, job_count, selected, state != ST_IDLE ? "yes" : "no", ucp_visible ? "shown" : "hidden",
-                   selected >= 0 ? jobs[selected].las : "", selected >= 0 ? jobs[selected].printer : "");
+                   selected >= 0 ? jobs[selected].las : "", selected >= 0 ? jobs[selected].printer : "", options);
     for (i = 0; i < len && n < size - 2; i++) reply[n++] = (unsigned char)text[i];
     for (i = 0; selected >= 0 && jobs[selected].name[i] && n < size - 2; i++) reply[n++] = jobs[selected].name[i];
     reply[n++] = '\n';

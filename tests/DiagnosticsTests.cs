@@ -113,6 +113,25 @@ namespace TorreMex.Tests
             Assert.Equal(2, UCPInterface.JobCount());
         }
 
+        /// <summary>Imports a file with the given button and returns the options the stand-in got.</summary>
+        int ImportedOptions(string button)
+        {
+            Get<TextBox>("ImportText").Text = Support.MakeFile("options.pdf", 10);
+            Get<Button>(button).PerformClick();
+            return new TextCommandParser(ucp.SendTextCommand("status")).GetIntValue("options", -1);
+        }
+
+        [Fact]
+        public void ImportOptionsFollowTheirCheckBoxes()
+        {
+            Assert.Equal(1, ImportedOptions("ImportPDFButton"));
+            Get<CheckBox>("StrokesAsVectorsCheck").Checked = true;
+            Assert.Equal(3, ImportedOptions("ImportPDFButton"));
+            Get<CheckBox>("SortCheck").Checked = false;
+            Assert.Equal(2, ImportedOptions("ImportPDFButton"));
+            Assert.Equal(1, ImportedOptions("ImportDXFButton"));
+        }
+
         [Fact]
         public void ClosingStopsTheTimersAndDropsThePipe()
         {
