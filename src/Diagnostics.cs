@@ -373,12 +373,13 @@ namespace TorreMex
 
 		private void InsertDXFButton_Click(object sender, EventArgs e)
 		{
-			// An empty index box means queue position 0. Non-numeric text makes Convert.ToInt32
-			// throw.
+			// An empty index box means queue position 0. Text that is no whole number is refused
+			// with a message.
 			int n = 0;
-			if (IndexTextBox.Text != "")
+			if (IndexTextBox.Text != "" && !Int32.TryParse(IndexTextBox.Text, out n))
 			{
-				n = Convert.ToInt32(IndexTextBox.Text);
+				MessageBox.Show("Invalid index in queue", "Error", MessageBoxButtons.OK);
+				return;
 			}
 			InsertDXFButton.Enabled = false;
 			ucpInterface.DxfJob = this.ImportText.Text.ToString();
@@ -390,9 +391,9 @@ namespace TorreMex
 		private void ImportPDFButton_Click(object sender, EventArgs e)
 		{
 			int n = 0;
-			if (IndexTextBox.Text != "") n = Convert.ToInt32(IndexTextBox.Text);
+			if (IndexTextBox.Text != "") Int32.TryParse(IndexTextBox.Text, out n);
 
-			InsertPDFButton.Enabled = false;
+			ImportPDFButton.Enabled = false;
 			ucpInterface.PdfJob = this.ImportText.Text.ToString();
 
 			// SelectedItem comes from the list filled in InitPrinterCombo and is passed along with
@@ -400,13 +401,17 @@ namespace TorreMex
 			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
 
 			if (!ucpInterface.ImportPDF(ImportText.Text.ToString(), nPdfParameters)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
-			InsertPDFButton.Enabled = true;
+			ImportPDFButton.Enabled = true;
 		}
 
 		private void InsertPDFButton_Click(object sender, EventArgs e)
 		{
 			int n = 0;
-			if (IndexTextBox.Text != "") n = Convert.ToInt32(IndexTextBox.Text);
+			if (IndexTextBox.Text != "" && !Int32.TryParse(IndexTextBox.Text, out n))
+			{
+				MessageBox.Show("Invalid index in queue", "Error", MessageBoxButtons.OK);
+				return;
+			}
 
 			InsertPDFButton.Enabled = false;
 			ucpInterface.PdfJob = this.ImportText.Text.ToString();

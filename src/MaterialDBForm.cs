@@ -75,8 +75,9 @@ namespace TorreMex
                     EngraverCombo.Items.Add(strMsg);
             }
 
-            // If no printer is installed the list is empty, and setting index 0 throws.
-            EngraverCombo.SelectedIndex = 0;
+            // If no printer is installed the list is empty and nothing is selected.
+            if (EngraverCombo.Items.Count > 0)
+                EngraverCombo.SelectedIndex = 0;
         }
 
         /// <summary>

@@ -63,6 +63,8 @@ namespace TorreMex
         private static extern IntPtr GlobalLock( IntPtr hMem );
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern IntPtr GlobalUnlock( IntPtr hMem );
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern IntPtr GlobalFree( IntPtr hMem );
 
         /// <summary>
         /// Keeps a reference to the combo so PrintJob can read its selection later, then preselects
@@ -133,14 +135,14 @@ namespace TorreMex
                     {
                         // GetHdevmode returns a global handle, which must be locked to get a
                         // pointer that SelectMaterial can write the material settings into. The
-                        // modified DEVMODE is then handed back through SetHdevmode.
+                        // modified DEVMODE is then handed back through SetHdevmode, which copies
+                        // it, so the handle is freed.
                         IntPtr hDevMode = dlgSettings.PrinterSettings.GetHdevmode();
                         IntPtr PrinterSettings = GlobalLock(hDevMode);
-                        SelectMaterial(Settings, PrinterSettings);
-                        dlgSettings.PrinterSettings.SetHdevmode(PrinterSettings);
-                        GlobalUnlock(PrinterSettings);
-
-                        bResult = true;
+                        bResult = SelectMaterial(Settings, PrinterSettings);
+                        dlgSettings.PrinterSettings.SetHdevmode(hDevMode);
+                        GlobalUnlock(hDevMode);
+                        GlobalFree(hDevMode);
                     }
                     else
                     {
@@ -157,9 +159,9 @@ namespace TorreMex
 
                     if (bResult)
                     {
-                        // The document prints on the printer picked in the dialog, using the font
-                        // and size chosen in the combos.
-                        pd.PrinterSettings.PrinterName = dlgSettings.PrinterSettings.PrinterName;
+                        // The document prints with the dialog's printer settings, which hold the
+                        // material settings, using the font and size chosen in the combos.
+                        pd.PrinterSettings = dlgSettings.PrinterSettings;
 
                         string strTypeFace = strTypeFaces[cbFont.SelectedIndex];
                         int nSize = nPointSizes[cbPoint.SelectedIndex];
@@ -182,7 +184,7 @@ namespace TorreMex
             int nPrintCurLine = 0;
             // Whole lines that fit in the margin area. For example, a 900-unit margin height with
             // a 18-unit line height gives 50 lines per page.
-            linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
+            linesPerPage = (int)(ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics));
             SolidBrush intensity = new SolidBrush(Color.Black);
             
             int nLineCount = strTestText.GetUpperBound(0) + 1;
@@ -255,7 +257,8 @@ namespace TorreMex
 
         /// <summary>
         /// Accepts 1 to 12000, with the units shown on the form as mils. Returns 0 after showing an
-        /// error when the text is empty, starts with a non-digit, or falls out of range.
+        /// error when the text is empty, starts with a non-digit, is no whole number, or falls out
+        /// of range.
         /// </summary>
         public int GetThickness(string strMaterialThickness)
         {
@@ -265,8 +268,7 @@ namespace TorreMex
                 bGoodValue = false;
             else
             {
-                nThick = Convert.ToInt32(strMaterialThickness.ToString());
-                if (nThick <= 0 || nThick > 12000 )
+                if (!Int32.TryParse(strMaterialThickness, out nThick) || nThick <= 0 || nThick > 12000 )
                     bGoodValue = false;
             }
 
@@ -280,7 +282,7 @@ namespace TorreMex
 
         /// <summary>
         /// Accepts IDs from 1000 to 999999. Returns 0 after showing an error when the text is
-        /// empty, starts with a non-digit, or falls out of range.
+        /// empty, starts with a non-digit, is no whole number, or falls out of range.
         /// </summary>
         public int GetMaterialID(string strMaterial)
         {
@@ -290,8 +292,7 @@ namespace TorreMex
                 bGoodValue = false;
             else
             {
-                nID = Convert.ToInt32(strMaterial.ToString());
-                if (nID < 1000 || nID > 999999 )
+                if (!Int32.TryParse(strMaterial, out nID) || nID < 1000 || nID > 999999 )
                     bGoodValue = false;
             }
 

@@ -44,12 +44,15 @@ namespace TorreMex.Tests
                 Assert.Equal(0, md.GetMaterialID("999"));
                 Assert.Equal(0, md.GetMaterialID("1000000"));
                 Assert.Equal(0, md.GetMaterialID("-1001"));
+                Assert.Equal(0, md.GetMaterialID("1002x"));
                 Assert.Equal(0, md.GetThickness(""));
                 Assert.Equal(0, md.GetThickness("0"));
                 Assert.Equal(0, md.GetThickness("12001"));
                 Assert.Equal(0, md.GetThickness(" 12"));
-                Assert.Equal(Enumerable.Repeat("Error: Invalid material ID value", 4)
-                    .Concat(Enumerable.Repeat("Error: Invalid material thickness", 4)), boxes.Seen);
+                Assert.Equal(0, md.GetThickness("12a"));
+                Assert.Equal(0, md.GetThickness("99999999999"));
+                Assert.Equal(Enumerable.Repeat("Error: Invalid material ID value", 5)
+                    .Concat(Enumerable.Repeat("Error: Invalid material thickness", 6)), boxes.Seen);
             }
         }
 
