@@ -75,7 +75,7 @@ namespace TorreMex
 		/// default of 1 matches SortCheck checked and StrokesAsVectorsCheck unchecked.
 		/// </summary>
 		int nDxfParameters = 3;
-		int nPdfParameters = 1;
+		int nPdfParameters = PDFIMPORT_SORT;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -364,11 +364,11 @@ namespace TorreMex
 			if (SortCheck.Checked)
 			{
 				nDxfParameters += 2;	// binary 10 = vector sort
-				nPdfParameters ++;
+				nPdfParameters += PDFIMPORT_SORT;
 			}
 			if (CenterImageCheck.Checked) nDxfParameters ++;
 
-			if (StrokesAsVectorsCheck.Checked) nPdfParameters += 2;
+			if (StrokesAsVectorsCheck.Checked) nPdfParameters += PDFIMPORT_STROKESASVECTORS;
 		}
 
 		private void InsertDXFButton_Click(object sender, EventArgs e)

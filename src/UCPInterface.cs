@@ -214,7 +214,7 @@ namespace TorreMex
         /// Starts at 19 (MachineDisconnected) so AbortCode reports a disconnect until the first
         /// successful poll.
         /// </summary>
-        int nAbortCode = 19;
+        int nAbortCode = (int)Abort.MachineDisconnected;
 
         string strLatestStatus = "";
 
@@ -285,25 +285,25 @@ namespace TorreMex
         /// </summary>
         static private void HandleRemoteEvent(int nType)
         {                          
-            // nType = 1 - Job Completed
-            if (nType == 1 )
+            if (nType == (int)RemoteEvents.JobCompleted)
                 strEvent = RemoteEvents.JobCompleted.ToString();
 
-            if ( nType == 2)
+            if (nType == (int)RemoteEvents.DoorChanged)
                 strEvent = RemoteEvents.DoorChanged.ToString() ;
 
-            if (nType == 3)
+            if (nType == (int)RemoteEvents.FileFound)
             { 
                 strEvent = RemoteEvents.FileFound.ToString();
                 m_bFileFound = true;
             }
-            if (nType == 4)
+            if (nType == (int)RemoteEvents.FileImported)
             {
                 strEvent = RemoteEvents.FileImported.ToString();
                 m_bFileImported = true;
             }
-            // 5 sets connected, 6 clears it, and any other code keeps the current value.
-            m_bPipeConnected = nType == 5 || (nType == 6 ? false : m_bPipeConnected);            
+            // PipeConnected sets connected, PipeDisconnected clears it, and any other code keeps the
+            // current value.
+            m_bPipeConnected = nType == (int)RemoteEvents.PipeConnected || (nType == (int)RemoteEvents.PipeDisconnected ? false : m_bPipeConnected);            
         }
 
         /// <summary>
