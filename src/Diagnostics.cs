@@ -152,8 +152,7 @@ namespace TorreMex
 				}
 				if (!this.PositionText.InvokeRequired)
 				{
-					string s = "X:" + Convert.ToString(ucpInterface.CarriageLocation.X )+ " Y:"+ Convert.ToString(ucpInterface.CarriageLocation.Y);
-					this.PositionText.Text = s.ToString();
+					this.PositionText.Text = "X:" + Convert.ToString(ucpInterface.CarriageLocation.X )+ " Y:"+ Convert.ToString(ucpInterface.CarriageLocation.Y);
 				}
 				if (!this.TotalText.InvokeRequired)
 				{
@@ -169,7 +168,7 @@ namespace TorreMex
 					// the box.
 					if (ucpInterface.JobName.Length > 0)
 					{
-						this.JobNameText.Text = ucpInterface.JobName.ToString();
+						this.JobNameText.Text = ucpInterface.JobName;
 					}
 				}
 				if (!this.ImportText.InvokeRequired)
@@ -177,19 +176,19 @@ namespace TorreMex
 					// DxfJob, PdfJob and FindJob are cleared after each is copied into its text
 					// box. A value is shown once, and later typing in the box is not overwritten
 					// on the next tick.
-					if (ucpInterface.DxfJob.ToString() != "")
+					if (ucpInterface.DxfJob != "")
 					{
-						this.ImportText.Text = ucpInterface.DxfJob.ToString();
+						this.ImportText.Text = ucpInterface.DxfJob;
 						ucpInterface.DxfJob = "";
 					}
-					if (ucpInterface.PdfJob.ToString() != "")
+					if (ucpInterface.PdfJob != "")
 					{
-						this.ImportText.Text = ucpInterface.PdfJob.ToString();
+						this.ImportText.Text = ucpInterface.PdfJob;
 						ucpInterface.PdfJob = "";
 					}
 					// Import buttons that were disabled are re-enabled here only once the
 					// interface reports FileImportedEvent.
-					if ((!ImportDXFButton.Enabled || !ImportPDFButton.Enabled) && ucpInterface.FileImportedEvent == true)
+					if ((!ImportDXFButton.Enabled || !ImportPDFButton.Enabled) && ucpInterface.FileImportedEvent)
 					{
 						ImportDXFButton.Enabled = true;
 						ImportPDFButton.Enabled = true;
@@ -199,14 +198,14 @@ namespace TorreMex
 				}
 				if (!this.FindJobText.InvokeRequired)
 				{
-					if (ucpInterface.FindJob.ToString() != "")
+					if (ucpInterface.FindJob != "")
 					{
-						this.FindJobText.Text = ucpInterface.FindJob.ToString();
+						this.FindJobText.Text = ucpInterface.FindJob;
 						ucpInterface.FindJob = "";
 					}
 					if (!FindJobName.Enabled)
 					{
-						if (ucpInterface.FileFoundEvent == true)
+						if (ucpInterface.FileFoundEvent)
 						{
 							FindJobName.Enabled = true;
 							FindJobName.Refresh();
@@ -215,16 +214,16 @@ namespace TorreMex
 				}
 				if (!this.EstimatedText.InvokeRequired)
 				{
-					this.EstimatedText.Text = ucpInterface.EstimatedTime.ToString();
+					this.EstimatedText.Text = ucpInterface.EstimatedTime;
 				}
 				if (!this.RunTimeText.InvokeRequired)
 				{
-					this.RunTimeText.Text = ucpInterface.JobTime.ToString();
+					this.RunTimeText.Text = ucpInterface.JobTime;
 				}
 				if(!this.UCPStatusLabel.InvokeRequired)
 				{
-					this.UCPStatusLabel.Text = "System Status:  Event-" + ucpInterface.Event.ToString() + "  Ready-"+ ucpInterface.Ready.ToString() + 
-						"  Busy-" + ucpInterface.Busy.ToString() + "  Abort Code-" + ucpInterface.AbortCode.ToString();
+					this.UCPStatusLabel.Text = "System Status:  Event-" + ucpInterface.Event + "  Ready-"+ ucpInterface.Ready.ToString() + 
+						"  Busy-" + ucpInterface.Busy.ToString() + "  Abort Code-" + ucpInterface.AbortCode;
 				}
 			}
 		}
@@ -241,7 +240,7 @@ namespace TorreMex
 
 		private void FindJobText_TextChanged(object sender, EventArgs e)
 		{
-			string s = FindJobText.Text.ToString();
+			string s = FindJobText.Text;
 			int index = s.IndexOf(".");
 			// A lookup fires only once the text has a dot at position 1 or later followed by
 			// exactly three characters. For example, "a.dxf" has the dot at 1 and length 5, so it
@@ -250,12 +249,12 @@ namespace TorreMex
 			// lookup's message.
 			if (index > 0)
 			{
-				if ((index+4) == s.Length && s != ucpInterface.JobName.ToString() && !s.StartsWith("unable to find "))
+				if ((index+4) == s.Length && s != ucpInterface.JobName && !s.StartsWith("unable to find "))
 				{
 					FindJobName.Enabled = false;
 					// On failure the box text is replaced, which raises this handler again; the
 					// message starts no new lookup.
-					if (!ucpInterface.FindJobName(s.ToString())) FindJobText.Text = "unable to find " + s.ToString();
+					if (!ucpInterface.FindJobName(s)) FindJobText.Text = "unable to find " + s;
 				}
 			}
 		}
@@ -297,8 +296,8 @@ namespace TorreMex
 		private void FindJobName_Click(object sender, EventArgs e)
 		{
 			FindJobName.Enabled = false;
-			ucpInterface.FindJob = this.FindJobText.Text.ToString();
-			if (!ucpInterface.FindJobName(FindJobText.Text.ToString())) FindJobText.Text = "unable to find " + FindJobText.Text.ToString();
+			ucpInterface.FindJob = this.FindJobText.Text;
+			if (!ucpInterface.FindJobName(FindJobText.Text)) FindJobText.Text = "unable to find " + FindJobText.Text;
 			FindJobName.Enabled = true;
 		}
 
@@ -307,9 +306,9 @@ namespace TorreMex
 			ImportDXFButton.Enabled = false;
 			// The path is stored in DxfJob before the import so the timer can echo it back into
 			// ImportText and clear it.
-			ucpInterface.DxfJob = this.ImportText.Text.ToString();
+			ucpInterface.DxfJob = this.ImportText.Text;
 			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
-			if (!ucpInterface.ImportDXF(ImportText.Text.ToString(), nDxfParameters)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
+			if (!ucpInterface.ImportDXF(ImportText.Text, nDxfParameters)) ImportText.Text = "unable to import " + ImportText.Text;
 
 			ImportDXFButton.Enabled = true;
 		}
@@ -382,9 +381,9 @@ namespace TorreMex
 				return;
 			}
 			InsertDXFButton.Enabled = false;
-			ucpInterface.DxfJob = this.ImportText.Text.ToString();
+			ucpInterface.DxfJob = this.ImportText.Text;
 			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
-			if (!ucpInterface.InsertDXF(ImportText.Text.ToString(), nDxfParameters, n)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
+			if (!ucpInterface.InsertDXF(ImportText.Text, nDxfParameters, n)) ImportText.Text = "unable to import " + ImportText.Text;
 			InsertDXFButton.Enabled = true;
 		}
 
@@ -394,13 +393,13 @@ namespace TorreMex
 			if (IndexTextBox.Text != "") Int32.TryParse(IndexTextBox.Text, out n);
 
 			ImportPDFButton.Enabled = false;
-			ucpInterface.PdfJob = this.ImportText.Text.ToString();
+			ucpInterface.PdfJob = this.ImportText.Text;
 
 			// SelectedItem comes from the list filled in InitPrinterCombo and is passed along with
 			// every PDF request.
 			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
 
-			if (!ucpInterface.ImportPDF(ImportText.Text.ToString(), nPdfParameters)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
+			if (!ucpInterface.ImportPDF(ImportText.Text, nPdfParameters)) ImportText.Text = "unable to import " + ImportText.Text;
 			ImportPDFButton.Enabled = true;
 		}
 
@@ -414,11 +413,11 @@ namespace TorreMex
 			}
 
 			InsertPDFButton.Enabled = false;
-			ucpInterface.PdfJob = this.ImportText.Text.ToString();
+			ucpInterface.PdfJob = this.ImportText.Text;
 
 			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
 
-			if (!ucpInterface.InsertPDF(ImportText.Text.ToString(), nPdfParameters, n)) ImportText.Text = "unable to import " + ImportText.Text.ToString();
+			if (!ucpInterface.InsertPDF(ImportText.Text, nPdfParameters, n)) ImportText.Text = "unable to import " + ImportText.Text;
 			
 			InsertPDFButton.Enabled = true;
 		}

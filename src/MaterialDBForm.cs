@@ -116,8 +116,8 @@ namespace TorreMex
             short[] shValue = new short[1];
             Marshal.Copy(shValue, 0, IntPtr.Add(EngName, 2 * nLen), 1);
 
-            String strMaterial = MaterialTextBox.Text.ToString();
-            String strThickness = MaterialThicknessTextBox.Text.ToString();
+            String strMaterial = MaterialTextBox.Text;
+            String strThickness = MaterialThicknessTextBox.Text;
 
             // Index 0 (CO2 10.6) is sent as mode 0. Any other CO2 entry is sent as 2, and the
             // fiber entry as 1.
@@ -182,8 +182,8 @@ namespace TorreMex
 
             if (dlgSettings.ShowDialog() == DialogResult.OK)
             {
-                string strMat = MaterialTextBox.Text.ToString();
-                string strThickness = MaterialThicknessTextBox.Text.ToString();
+                string strMat = MaterialTextBox.Text;
+                string strThickness = MaterialThicknessTextBox.Text;
                 string strTestText = tbPrintText.Text;
 
                 int nLaserMode = 0;
@@ -208,8 +208,8 @@ namespace TorreMex
             int nSelEngraver = EngraverCombo.SelectedIndex;
             strSelEngraver = EngraverCombo.Items[nSelEngraver].ToString();
         
-            bool bLastFiberCap = strLastSelEngraver.IndexOf("MW") > 0 ? true : false;
-            bool bSelEngraverFiber = strSelEngraver.IndexOf("MW") > 0 ? true : false;
+            bool bLastFiberCap = strLastSelEngraver.IndexOf("MW") > 0;
+            bool bSelEngraverFiber = strSelEngraver.IndexOf("MW") > 0;
 
             if (bLastFiberCap != bSelEngraverFiber)
                 InitLaserCombo();

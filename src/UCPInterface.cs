@@ -259,7 +259,7 @@ namespace TorreMex
         /// <summary>
         /// True when no interlock is open; any nonzero status counts as open.
         /// </summary>
-        public bool Interlocks { get { return nInterlockStatus==0?true:false; } }
+        public bool Interlocks { get { return nInterlockStatus == 0; } }
 
         public string EngraverState { get { return getEngraverState(); } }
 
@@ -335,7 +335,7 @@ namespace TorreMex
             {
                 // The cached fields are refreshed only when UpdateDeviceInfo succeeds; otherwise
                 // the values from the last good poll stay in place.
-                if (UpdateDeviceInfo() == true)
+                if (UpdateDeviceInfo())
                 {
                     // Cleared every tick, so LatestStatus holds only changes seen on this tick.
                     // Later checks overwrite earlier ones, so an abort message wins over a state
@@ -412,8 +412,7 @@ namespace TorreMex
             uint nMinutes = (nEstimatedTime / 1000 / 60) % 60;
             uint nSeconds = (nEstimatedTime / 1000) % 60;
 
-            string strHours = nHours.ToString("00") + ":" + nMinutes.ToString("00") + ":" + nSeconds.ToString("00");
-            return strHours;
+            return nHours.ToString("00") + ":" + nMinutes.ToString("00") + ":" + nSeconds.ToString("00");
         }
         private string GetRunTime()
         {
@@ -421,8 +420,7 @@ namespace TorreMex
             uint nMinutes = (nRunTime / 1000 / 60) % 60;
             uint nSeconds = (nRunTime / 1000) % 60;
 
-            string strHours = nHours.ToString("00") + ":" + nMinutes.ToString("00") + ":" + nSeconds.ToString("00");
-            return strHours;
+            return nHours.ToString("00") + ":" + nMinutes.ToString("00") + ":" + nSeconds.ToString("00");
         }
 
         private string getEngraverState()
