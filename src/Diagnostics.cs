@@ -301,7 +301,7 @@ namespace TorreMex
 			FindJobName.Enabled = true;
 		}
 
-		private void ImportDXFButton_Click_1(object sender, EventArgs e)
+		private void ImportDXFButton_Click(object sender, EventArgs e)
 		{
 			ImportDXFButton.Enabled = false;
 			// The path is stored in DxfJob before the import so the timer can echo it back into
@@ -340,7 +340,7 @@ namespace TorreMex
 		/// Handler for SortCheck. Bit 1 (value 2) is vector sort and bit 0 (value 1) is center
 		/// image, so both checked gives 3, matching the initial nDxfParameters.
 		/// </summary>
-		private void checkBox1_CheckedChanged(object sender, EventArgs e)
+		private void SortCheck_CheckedChanged(object sender, EventArgs e)
 		{
 			//  sorting and center image
 			if (SortCheck.Checked && CenterImageCheck.Checked) nDxfParameters = 3;
@@ -354,7 +354,7 @@ namespace TorreMex
 		/// flag sets from all three boxes. In the PDF set sort is bit 0 (PDFIMPORT_SORT) and
 		/// strokes-as-vectors is bit 1 (PDFIMPORT_STROKESASVECTORS). Sort plus strokes gives 3.
 		/// </summary>
-		private void checkBox2_CheckedChanged(object sender, EventArgs e)
+		private void ImportOptionCheck_CheckedChanged(object sender, EventArgs e)
 		{
 			nDxfParameters = 0;
 			nPdfParameters = 0;
@@ -770,7 +770,7 @@ namespace TorreMex
 			this.ImportDXFButton.TabIndex = 63;
 			this.ImportDXFButton.Text = "Import DXF";
 			this.ImportDXFButton.UseVisualStyleBackColor = true;
-			this.ImportDXFButton.Click += new System.EventHandler(this.ImportDXFButton_Click_1);
+			this.ImportDXFButton.Click += new System.EventHandler(this.ImportDXFButton_Click);
 			// 
 			// FindJobName
 			// 
@@ -873,7 +873,7 @@ namespace TorreMex
 			this.CenterImageCheck.TabIndex = 67;
 			this.CenterImageCheck.Text = "DXF Center Image";
 			this.CenterImageCheck.UseVisualStyleBackColor = true;
-			this.CenterImageCheck.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+			this.CenterImageCheck.CheckedChanged += new System.EventHandler(this.ImportOptionCheck_CheckedChanged);
 			// 
 			// SortCheck
 			// 
@@ -886,8 +886,8 @@ namespace TorreMex
 			this.SortCheck.TabIndex = 66;
 			this.SortCheck.Text = "Sort Vectors";
 			this.SortCheck.UseVisualStyleBackColor = true;
-			this.SortCheck.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
-			this.SortCheck.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+			this.SortCheck.CheckedChanged += new System.EventHandler(this.SortCheck_CheckedChanged);
+			this.SortCheck.CheckedChanged += new System.EventHandler(this.ImportOptionCheck_CheckedChanged);
 			// 
 			// InsertDXFButton
 			// 
@@ -961,7 +961,7 @@ namespace TorreMex
 			this.StrokesAsVectorsCheck.Text = "PDF All Strokes As Vectors";
 			this.StrokesAsVectorsCheck.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.StrokesAsVectorsCheck.UseVisualStyleBackColor = true;
-			this.StrokesAsVectorsCheck.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+			this.StrokesAsVectorsCheck.CheckedChanged += new System.EventHandler(this.ImportOptionCheck_CheckedChanged);
 			// 
 			// ImportOptionsGroup
 			// 

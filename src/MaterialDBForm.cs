@@ -62,17 +62,17 @@ namespace TorreMex
             EngraverCombo.Items.Clear();
 
             // first pass install all PELVEBEX engravers
-            foreach (String strMsg in PrinterSettings.InstalledPrinters)
+            foreach (String strPrinter in PrinterSettings.InstalledPrinters)
             {
-                if (MD.isPELVEBEXPrinter(strMsg))
-                    EngraverCombo.Items.Add(strMsg);
+                if (MD.isPELVEBEXPrinter(strPrinter))
+                    EngraverCombo.Items.Add(strPrinter);
             }
 
             // 2nd pass install all other printers
-            foreach (String strMsg in PrinterSettings.InstalledPrinters)
+            foreach (String strPrinter in PrinterSettings.InstalledPrinters)
             {
-                if (!MD.isPELVEBEXPrinter(strMsg))
-                    EngraverCombo.Items.Add(strMsg);
+                if (!MD.isPELVEBEXPrinter(strPrinter))
+                    EngraverCombo.Items.Add(strPrinter);
             }
 
             // If no printer is installed the list is empty and nothing is selected.
@@ -96,7 +96,7 @@ namespace TorreMex
 
         private void TestEngraverButton_Click(object sender, EventArgs e)
         {
-            String strTestText;
+            String strEngraver;
             int nReturnCode = 0;
            
             int nSelEngraver = EngraverCombo.SelectedIndex;
@@ -106,12 +106,12 @@ namespace TorreMex
                 return;
             }
 
-            strTestText = EngraverCombo.Items[nSelEngraver].ToString();
+            strEngraver = EngraverCombo.Items[nSelEngraver].ToString();
             
             // store in unmanaged memory so driver can see it
-            int nLen = strTestText.Length;
+            int nLen = strEngraver.Length;
             IntPtr EngName = Marshal.AllocHGlobal((IntPtr)((nLen + 1) * 2));
-            char[] Value = strTestText.ToCharArray();
+            char[] Value = strEngraver.ToCharArray();
             Marshal.Copy(Value, 0, EngName, nLen);
             short[] shValue = new short[1];
             Marshal.Copy(shValue, 0, IntPtr.Add(EngName, 2 * nLen), 1);
@@ -122,10 +122,10 @@ namespace TorreMex
             // Index 0 (CO2 10.6) is sent as mode 0. Any other CO2 entry is sent as 2, and the
             // fiber entry as 1.
             int nLaserMode = 0;
-            nSelEngraver = LaserCombo.SelectedIndex;
-            if (nSelEngraver > 0)
+            int nSelLaser = LaserCombo.SelectedIndex;
+            if (nSelLaser > 0)
             {
-                String strLaser = LaserCombo.Items[nSelEngraver].ToString();
+                String strLaser = LaserCombo.Items[nSelLaser].ToString();
                 nLaserMode = strLaser.Substring(0, 3) == "CO2" ? 2 : 1;
             }
 
@@ -140,7 +140,7 @@ namespace TorreMex
                 if (nReturnCode == 0)
                 {
                     String strMsg = "Failed to set ";
-                    strMsg += strTestText;
+                    strMsg += strEngraver;
                     strMsg += " for material ";
                     strMsg += nMaterialID.ToString();
                     MessageBox.Show(strMsg, "Error", MessageBoxButtons.OK);
@@ -165,7 +165,7 @@ namespace TorreMex
             if (nReturnCode == nMaterialID && nMaterialID > 0)
             {
                 String strMsg = "Engraver ";
-                strMsg += strTestText;
+                strMsg += strEngraver;
                 strMsg += " set to material ";
                 strMsg += nMaterialID.ToString();
                 strMsg += " thickness ";
@@ -187,10 +187,10 @@ namespace TorreMex
                 string strTestText = tbPrintText.Text;
 
                 int nLaserMode = 0;
-                int nSelEngraver = LaserCombo.SelectedIndex;
-                if (nSelEngraver > 0)
+                int nSelLaser = LaserCombo.SelectedIndex;
+                if (nSelLaser > 0)
                 {
-                    String strLaser = LaserCombo.Items[nSelEngraver].ToString();
+                    String strLaser = LaserCombo.Items[nSelLaser].ToString();
                     nLaserMode = strLaser.Substring(0, 3) == "CO2" ? 2 : 1;
                 }
 

@@ -138,8 +138,8 @@ namespace TorreMex
                         // modified DEVMODE is then handed back through SetHdevmode, which copies
                         // it, so the handle is freed.
                         IntPtr hDevMode = dlgSettings.PrinterSettings.GetHdevmode();
-                        IntPtr PrinterSettings = GlobalLock(hDevMode);
-                        bResult = SelectMaterial(Settings, PrinterSettings);
+                        IntPtr pDevMode = GlobalLock(hDevMode);
+                        bResult = SelectMaterial(Settings, pDevMode);
                         dlgSettings.PrinterSettings.SetHdevmode(hDevMode);
                         GlobalUnlock(hDevMode);
                         GlobalFree(hDevMode);
@@ -308,13 +308,13 @@ namespace TorreMex
         /// Matches on the first three characters only. Names of three characters or fewer never
         /// match.
         /// </summary>
-        public bool isPELVEBEXPrinter(string strMsg)
+        public bool isPELVEBEXPrinter(string strPrinter)
         {
             bool bPELVEBEXPrinter = false;
             // retrieve available printers, make sure it is a PELVEBEX 
-            if (strMsg.Length > 3)
+            if (strPrinter.Length > 3)
             {
-                string strTemp = strMsg.Substring(0, 3);
+                string strTemp = strPrinter.Substring(0, 3);
                 if (strTemp == "ILS" || strTemp == "PLS" || strTemp == "VLS" )
                     bPELVEBEXPrinter = true;
             }

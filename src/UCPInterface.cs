@@ -122,7 +122,7 @@ namespace TorreMex
         internal static extern bool SelectJob( int nJobNo );
 
         [DllImport("RemoteCtrl.dll")]
-        internal static extern bool SetJobParameters(uint nModelumber, uint nDxfParameters, bool bLifoOrder, bool bSelectJob, bool bPrevPrintParams);
+        internal static extern bool SetJobParameters(uint nModelNumber, uint nDxfParameters, bool bLifoOrder, bool bSelectJob, bool bPrevPrintParams);
 
         [DllImport("RemoteCtrl.dll", CharSet = CharSet.Unicode)]
         internal static extern bool GetJobName(IntPtr JobName, int nLength);
@@ -131,16 +131,16 @@ namespace TorreMex
         internal static extern bool FindJobName(char[] strJob, int nLength);
 
         [DllImport("RemoteCtrl.dll", CharSet = CharSet.Unicode)]
-        internal static extern bool ImportDXF(char[] strDXF, char[] strPrinter, uint nDxfParamters);
+        internal static extern bool ImportDXF(char[] strDXF, char[] strPrinter, uint nDxfParameters);
 
         [DllImport("RemoteCtrl.dll", CharSet = CharSet.Unicode)]
-        internal static extern bool InsertDXF(char[] strDXF, char[] strPrinter, uint nDxfParamters, int nIndex);
+        internal static extern bool InsertDXF(char[] strDXF, char[] strPrinter, uint nDxfParameters, int nIndex);
 
         [DllImport("RemoteCtrl.dll", CharSet = CharSet.Unicode)]
-        internal static extern bool ImportPDF(char[] strPDF, char[] strPrinter, uint nPdfParamters);
+        internal static extern bool ImportPDF(char[] strPDF, char[] strPrinter, uint nPdfParameters);
 
         [DllImport("RemoteCtrl.dll", CharSet = CharSet.Unicode)]
-        internal static extern bool InsertPDF(char[] strPDF, char[] strPrinter, uint nPdfParamters, int nIndex);
+        internal static extern bool InsertPDF(char[] strPDF, char[] strPrinter, uint nPdfParameters, int nIndex);
 
         [DllImport("RemoteCtrl.dll", CharSet = CharSet.Unicode)]
         internal static extern int GetPrinterList(char[] strPrinters, uint nChars);
@@ -229,8 +229,8 @@ namespace TorreMex
         {
             SetRemoteEvents();
 
-            string printer = "Remote";
-            char[] chars = (printer + "\0").ToCharArray();
+            string appName = "Remote";
+            char[] chars = (appName + "\0").ToCharArray();
             SetAppName(chars);  // For job history
 
             // System.Timers.Timer raises Elapsed on thread-pool threads, so the cached fields are
