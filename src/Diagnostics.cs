@@ -370,16 +370,22 @@ namespace TorreMex
 			if (StrokesAsVectorsCheck.Checked) nPdfParameters += PDFIMPORT_STROKESASVECTORS;
 		}
 
+		/// <summary>
+		/// Reads the queue position for Insert DXF and Insert PDF. An empty index box means
+		/// position 0. Text that is no whole number is refused with a message, and false is returned.
+		/// </summary>
+		private bool GetQueueIndex(out int n)
+		{
+			n = 0;
+			if (IndexTextBox.Text == "" || Int32.TryParse(IndexTextBox.Text, out n)) return true;
+			MessageBox.Show("Invalid index in queue", "Error", MessageBoxButtons.OK);
+			return false;
+		}
+
 		private void InsertDXFButton_Click(object sender, EventArgs e)
 		{
-			// An empty index box means queue position 0. Text that is no whole number is refused
-			// with a message.
-			int n = 0;
-			if (IndexTextBox.Text != "" && !Int32.TryParse(IndexTextBox.Text, out n))
-			{
-				MessageBox.Show("Invalid index in queue", "Error", MessageBoxButtons.OK);
-				return;
-			}
+			int n;
+			if (!GetQueueIndex(out n)) return;
 			InsertDXFButton.Enabled = false;
 			ucpInterface.DxfJob = this.ImportText.Text;
 			ucpInterface.PrinterName = PrinterCombo.SelectedItem.ToString();
@@ -405,12 +411,8 @@ namespace TorreMex
 
 		private void InsertPDFButton_Click(object sender, EventArgs e)
 		{
-			int n = 0;
-			if (IndexTextBox.Text != "" && !Int32.TryParse(IndexTextBox.Text, out n))
-			{
-				MessageBox.Show("Invalid index in queue", "Error", MessageBoxButtons.OK);
-				return;
-			}
+			int n;
+			if (!GetQueueIndex(out n)) return;
 
 			InsertPDFButton.Enabled = false;
 			ucpInterface.PdfJob = this.ImportText.Text;
